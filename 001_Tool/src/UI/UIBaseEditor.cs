@@ -266,7 +266,8 @@ namespace Tool.UI
         /// </summary>
         private void MakeUIPrefabDefault(string currentPrefabRootFolder, string newPrefabPath, ScreenResolution index)
         {
-            string sourcePath = Path.Combine(currentPrefabRootFolder, UIManager.GetUIPrefabsResourceFolderPath(ScreenResolution.HD));
+            // Each kind copies the HD prefab of its own kind, told apart by its "/Singleton/" folder.
+            string sourcePath = Path.Combine(currentPrefabRootFolder, newPrefabPath.IndexOf("/Singleton/") != -1 ? UIManager.GetUIPrefabsResourceFolderPath(ScreenResolution.HD) : UIManager.GetDynamicUIPrefabsResourceFolderPath(ScreenResolution.HD));
             sourcePath = Path.Combine(sourcePath, this.uiBase.gameObject.name + ".prefab");
             sourcePath = sourcePath.Replace('\\', '/');
 
