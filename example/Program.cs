@@ -69,10 +69,13 @@ namespace Example
             }
 
             Console.WriteLine("== Main Canvas");
-            foreach (UIBase ui in GameObject.Find("Main Canvas").GetComponentsInChildren<UIBase>())
+            Transform canvas = GameObject.Find("Main Canvas").transform;
+            for (int i = 0; i < canvas.childCount; ++i)
             {
-                CanvasGroup group = ui.GetComponent<CanvasGroup>();
-                Console.WriteLine(ui.transform.GetSiblingIndex() + " " + ui.name + " modal: " + ui.IsModal + ", interactable: " + (group == null || group.interactable) + ", " + ui.currentScreenMode);
+                GameObject child = canvas.GetChild(i).gameObject;
+                CanvasGroup group = child.GetComponent<CanvasGroup>();
+                UIBase ui = child.GetComponent<UIBase>();
+                Console.WriteLine(child.name + " active: " + child.activeSelf + ", interactable: " + (group == null || group.interactable) + (ui == null ? string.Empty : ", " + ui.currentScreenMode));
             }
             return 0;
         }
