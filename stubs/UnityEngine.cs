@@ -110,7 +110,7 @@ namespace UnityEngine
             return (T)AddComponent(typeof(T));
         }
 
-        public Component AddComponent(Type componentType)
+        internal Component AddComponent(Type componentType)
         {
             Component component = (Component)Activator.CreateInstance(componentType, true);
             // UI components lay out on a RectTransform, which takes the Transform's place.
