@@ -37,6 +37,8 @@ namespace Tests
             EditorHost.Type("Filter:", string.Empty);
             EditorHost.Press("Show only scripts");
             EditorHost.Press("Show only Enable Item");
+            // The click's pass draws the list that its layout counted; the next one rebuilds it.
+            Assert.DoesNotContain("[Hidden]", EditorHost.Pass(EditorWindow.focusedWindow));
             drawn = EditorHost.Pass(EditorWindow.focusedWindow);
             Assert.Contains("[Hidden]", drawn);
             Assert.Contains("[Asset]", drawn);

@@ -109,7 +109,10 @@ namespace Tool.Common
 
             if (lastOnlyEnableItem != onlyEnableItem)
             {
-                UpdateList ();
+                // Rebuilt at the top of the next pass, so this event draws the controls that its
+                // layout counted.
+                forceRefresh    = true;
+                Repaint         ();
             }
 
             scrollPosition  = GUILayout.BeginScrollView (scrollPosition);

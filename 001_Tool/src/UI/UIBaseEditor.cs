@@ -201,9 +201,10 @@ namespace Tool.UI
                                         {
                                             MakeUIPrefabDefault(currentPrefabRootFolder, newPrefabPath, (ScreenResolution)i);
                                             // The prefab set was just rebuilt on disk, so drawing
-                                            // stops here for this pass instead of finishing the
-                                            // rows and base inspector with stale paths; the next
-                                            // repaint draws the layout again.
+                                            // stops here for this pass, with its row closed, instead
+                                            // of finishing the rows and base inspector with stale
+                                            // paths; the next repaint draws the layout again.
+                                            GUILayout.EndHorizontal();
                                             return;
                                         }
                                     }
@@ -227,7 +228,7 @@ namespace Tool.UI
                                 if (GUILayout.Button("Create", GUILayout.MinWidth(253)))
                                 {
                                     // Create prefab folders
-                                    string[] folderArray = Path.GetDirectoryName(newPrefabPath).Split('/');
+                                    string[] folderArray = Path.GetDirectoryName(newPrefabPath).Replace('\\', '/').Split('/');
                                     string parentPath = string.Empty;
 
                                     // AssetDatabase.CreateFolder needs an existing parent, so the
@@ -240,7 +241,7 @@ namespace Tool.UI
                                         {
                                             AssetDatabase.CreateFolder(parentPath, folder);
                                         }
-                                        parentPath = Path.Combine(parentPath, folder);
+                                        parentPath = Path.Combine(parentPath, folder).Replace('\\', '/');
                                     }
 
                                     MakeUIPrefabDefault(currentPrefabRootFolder, newPrefabPath, (ScreenResolution)i);

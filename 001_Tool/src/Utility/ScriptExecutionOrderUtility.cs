@@ -25,8 +25,8 @@ namespace Tool.Utility
             // Matches on class name alone and takes the first script found.
             MonoScript script = MonoImporter.GetAllRuntimeMonoScripts().FirstOrDefault(row => row.name == scriptName);
 
-            // Writes only when the stored order differs.
-            if (MonoImporter.GetExecutionOrder(script) != order)
+            // Writes only when a script of that name is found and its stored order differs.
+            if (null != script && MonoImporter.GetExecutionOrder(script) != order)
             {
                 MonoImporter.SetExecutionOrder(script, order);
             }
