@@ -13,7 +13,7 @@ namespace Tool.Common
         /// Sorts the Type keys by Name, ignoring case. Types whose names match this way count as
         /// one key, so their objects share the list of whichever type was added first.
         /// </summary>
-        public class myReverserClass : IComparer
+        public class TypeNameComparer : IComparer
         {
             public int Compare(object x, object y)
             {
@@ -27,13 +27,13 @@ namespace Tool.Common
         bool onlyEnableItem         = true;
 
         Vector2 scrollPosition    = Vector2.zero;
-        SortedList sets                        = new SortedList(new myReverserClass());
+        SortedList sets                        = new SortedList(new TypeNameComparer());
         ArrayList scripts               = new ArrayList();
 
-        [MenuItem(itemName: "Tools/Component lister")]
+        [MenuItem("Tools/Component lister")]
         public static void Launch()
         {
-            ComponentLister window  = (ComponentLister)EditorWindow.GetWindow(t: typeof(ComponentLister));
+            ComponentLister window  = (ComponentLister)EditorWindow.GetWindow(typeof(ComponentLister));
             window.forceRefresh     = true;
             window.Show();
         }
@@ -47,25 +47,24 @@ namespace Tool.Common
             // inactive ones, plus components that live in assets rather than the scene.
             UnityEngine.Object[] objs   
                                     = onlyEnableItem 
-                                                ?FindObjectsOfType(type: typeof(Component))
-                                                :Resources.FindObjectsOfTypeAll(type: typeof(Component));
+                                                ?FindObjectsOfType(typeof(Component))
+                                                :Resources.FindObjectsOfTypeAll(typeof(Component));
 
             foreach (Component comp in objs)
             {
                 // A type is added here once per instance, so the list can hold duplicates. It is
                 // only used for Contains.
                 if (comp is MonoBehaviour)
-                    scripts.Add(value: comp.GetType());
+                    scripts.Add(comp.GetType());
 
                 // Each distinct type gets one list of the GameObjects carrying it.
-                if (!sets.ContainsKey(key: comp.GetType()))
+                if (!sets.ContainsKey(comp.GetType()))
                 {
-                    sets.Add(key:   comp.GetType(),  
-                                value: new ArrayList());
+                    sets.Add(comp.GetType(),  
+                                new ArrayList());
                 }
 
-                int key     = sets.IndexOfKey(key: comp.GetType());
-                (sets.GetByIndex(index: key) as ArrayList ).Add(value: comp.gameObject);
+                (sets.GetByIndex(sets.IndexOfKey(comp.GetType())) as ArrayList ).Add(comp.gameObject);
             }
         }
 
@@ -116,38 +115,38 @@ namespace Tool.Common
             }
 
             scrollPosition  = GUILayout.BeginScrollView (scrollPosition);
-            foreach (Type d1 in sets.Keys)
+            foreach (Type type in sets.Keys)
             {
                 // Case-insensitive substring match. An empty filter keeps every type.
-                if (!d1.Name.ToLower().Contains(filterComponent.ToLower()))
+                if (!type.Name.ToLower().Contains(filterComponent.ToLower()))
                     continue;
-                bool dirty  = false;
+                bool shown  = false;
 
                 // Script types are always listed. Other types are listed only when onlyScripts is
                 // off.
-                if (scripts.Contains(item: d1))
+                if (scripts.Contains(type))
                 {
                     GUI.contentColor    = Color.yellow;
-                    GUILayout.Label     (d1.Name+" (Script):");
-                    dirty               = true;
+                    GUILayout.Label     (type.Name+" (Script):");
+                    shown               = true;
                 }
                 else if (!onlyScripts)
                 {
                     GUI.contentColor    = Color.white;
-                    GUILayout.Label     (d1.Name+":");
-                    dirty               = true;
+                    GUILayout.Label     (type.Name+":");
+                    shown               = true;
                 }
 
-                if (dirty)
+                if (shown)
                 {
                     // Restores white so the object buttons are not tinted yellow.
                     GUI.contentColor    = Color.white;
-                    foreach (GameObject obj in (sets[key: d1]) as ArrayList)
+                    foreach (GameObject obj in (sets[type]) as ArrayList)
                     {
                         if (object.Equals(null, obj))
                             continue;
 
-                        if (GUILayout.Button(text: obj.name))
+                        if (GUILayout.Button(obj.name))
                         {
                             Selection.activeObject = obj;
                         }

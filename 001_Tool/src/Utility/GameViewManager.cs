@@ -9,7 +9,7 @@ namespace Tool.Utility
         [MenuItem("Tools/Game View Manager")]
         public static void Launch()
         {
-            var window = (GameViewManager)EditorWindow.GetWindow(t: typeof(GameViewManager));
+            var window = EditorWindow.GetWindow(typeof(GameViewManager));
             window.Show();
         }
 
