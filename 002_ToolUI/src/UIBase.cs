@@ -25,16 +25,16 @@ namespace Tool.UI
         private ScreenResolution resolution;
 
         [System.NonSerialized]
-        private RectTransform m_RectTransfom;
+        private RectTransform m_RectTransform;
         public RectTransform rectTransform
         {
             get
             {
-                if (m_RectTransfom == null)
+                if (m_RectTransform == null)
                 {
-                    m_RectTransfom = GetComponent<RectTransform>();
+                    m_RectTransform = GetComponent<RectTransform>();
                 }
-                return m_RectTransfom;
+                return m_RectTransform;
             }
         }
 
