@@ -62,9 +62,9 @@ namespace Tool.UI
                     }
                     else
                     {
-                        bool isDynamicPrefab = currentPrefabPath.IndexOf("/Singleton/") != -1;
+                        bool isSingletonPrefab = currentPrefabPath.IndexOf("/Singleton/") != -1;
 
-                        if (!isDynamicPrefab)
+                        if (!isSingletonPrefab)
                         {
                             // Dynamic Prefab은 일반 프리팹이 아님 
                             labelStyle.fontSize = 10;
@@ -88,7 +88,7 @@ namespace Tool.UI
                             bool isReady = false;
                             string newPrefabPath = string.Empty;
 
-                            if (isDynamicPrefab)
+                            if (isSingletonPrefab)
                             {
                                 newPrefabPath = Path.Combine(currentPrefabRootFolder, UIManager.GetUIPrefabsResourceFolderPath((ScreenResolution)i));
                             }
@@ -265,7 +265,7 @@ namespace Tool.UI
         /// stamps the target resolution on its UIBase. An existing file at newPrefabPath is deleted
         /// first, so any edits made to that variant are lost.
         /// </summary>
-        private void MakeUIPrefabDefault(string currentPrefabRootFolder, string newPrefabPath, ScreenResolution index)
+        private void MakeUIPrefabDefault(string currentPrefabRootFolder, string newPrefabPath, ScreenResolution resolution)
         {
             // Each kind copies the HD prefab of its own kind, told apart by its "/Singleton/" folder.
             string sourcePath = Path.Combine(currentPrefabRootFolder, newPrefabPath.IndexOf("/Singleton/") != -1 ? UIManager.GetUIPrefabsResourceFolderPath(ScreenResolution.HD) : UIManager.GetDynamicUIPrefabsResourceFolderPath(ScreenResolution.HD));
@@ -289,13 +289,13 @@ namespace Tool.UI
             GameObject copyPrefab = AssetDatabase.LoadMainAssetAtPath(newPrefabPath) as GameObject;
 
             // Change resolution value 
-            UIBase copySkinBase = copyPrefab.GetComponent<UIBase>();
+            UIBase copyUIBase = copyPrefab.GetComponent<UIBase>();
             // The copy still carries the HD value from its source, so the resolution is set here
             // and marked dirty below so the change is saved with the asset.
-            copySkinBase.Resolution = index;
+            copyUIBase.Resolution = resolution;
 
             // Save selected prefab
-            EditorUtility.SetDirty(copySkinBase);
+            EditorUtility.SetDirty(copyUIBase);
             Selection.activeObject = copyPrefab;
         }
     }
